@@ -11,4 +11,17 @@ public class Block : MonoBehaviour {
 	public Vector3 blockposition;
 	public int blockinstance;
 	public Material[] materialarr;
+
+	/// <summary>
+	/// Puts a loaded block at its place, shows its type, and keeps the detonator only on type 57.
+	/// </summary>
+	public virtual void Start () {
+		if (SceneData.firstload) {
+			transform.position = blockposition;
+		}
+		renderer.material = materialarr[blocktype];
+		if (blocktype != 57) {
+			Destroy(GetComponent(typeof(demoblock)));
+		}
+	}
 }

@@ -17,7 +17,7 @@ public static class SceneData {
     /// <summary>
     /// Size 25 matches the array MENU_awaken makes on reset.
     /// </summary>
-    public static int[] inventory = new int[(25)];
+    public static UnityScript.Lang.Array inventory = new int[(25)];
     public static Vector3 playerpos;
     public static int playerhurt = 0;
     public static int sfx = -1;
