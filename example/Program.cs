@@ -190,7 +190,7 @@ public static class Host {
 		Add(world, typeof(WORLD));
 
 		GameObject player = Make("player", "player");
-		player.transform.position = new Vector3(0, 1.4f, 0);
+		player.transform.position = new Vector3(0, 1.5f, 0);
 		Add(player, typeof(CharacterController), "radius", 0.3f, "height", 1.8f);
 		Add(player, typeof(MouseLook));
 		Add(player, typeof(FPSInputController));
