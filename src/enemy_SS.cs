@@ -51,8 +51,8 @@ public class enemy_SS : MonoBehaviour {
 				}
 			}
 
-			// Any damage wakes the enemy even unseen.
-			if (HP < 150) {
+			// Any damage wakes the enemy even unseen: HP takes it only once awake, so hurt counts too.
+			if (HP < 150 || hurt > 0) {
 				awake = true;
 				((animate) GetComponent("animate")).enabled = true;
 				controller.enabled = true;

@@ -65,8 +65,9 @@ public class enemy_dog : MonoBehaviour
                     this.controller.enabled = true;
                 }
             }
-            // Any damage at all wakes the dog without a sound, because 70 is its full health.
-            if (this.HP < 70)
+            // Any damage at all wakes the dog without a sound: HP under its full 70, or hurt that HP
+            // takes only once awake.
+            if (this.HP < 70 || this.hurt > 0)
             {
                 this.awake = true;
                 RuntimeServices.SetProperty(this.GetComponent("animate"), "enabled", true);

@@ -61,8 +61,8 @@ public class enemy_guard : MonoBehaviour
                     this.controller.enabled = true;
                 }
             }
-            // Full health is 100, so any damage wakes the guard.
-            if (this.HP < 100)
+            // Any damage wakes the guard: HP under its full 100, or hurt that HP takes only once awake.
+            if (this.HP < 100 || this.hurt > 0)
             {
                 this.awake = true;
                 RuntimeServices.SetProperty(this.GetComponent("animate"), "enabled", true);

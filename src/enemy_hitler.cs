@@ -68,8 +68,8 @@ public class enemy_hitler : MonoBehaviour
                     this.controller.enabled = true;
                 }
             }
-            // Any damage wakes it, because 1800 is its full health.
-            if (this.HP < 1800)
+            // Any damage wakes it: HP under its full 1800, or hurt that HP takes only once awake.
+            if (this.HP < 1800 || this.hurt > 0)
             {
                 this.awake = true;
                 RuntimeServices.SetProperty(this.GetComponent("animate"), "enabled", true);
