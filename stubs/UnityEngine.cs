@@ -396,6 +396,7 @@ namespace UnityEngine {
 		// that are due and the level asked for. What was made during the frame runs from the next.
 		public static void Frame () {
 			Time.time += Time.deltaTime;
+			HashSet<GameObject> present = new HashSet<GameObject>(scene);
 			List<MonoBehaviour> scripts = scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 			foreach (MonoBehaviour s in scripts) {
 				if (Runs(s) && !s.started) {
@@ -408,7 +409,7 @@ namespace UnityEngine {
 					if (Runs(s) && s.started) Call(s, method);
 				}
 			}
-			List<Collider> live = Colliders().ToList();
+			List<Collider> live = Colliders().Where(c => present.Contains(c.gameObject)).ToList();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			foreach (Collider trigger in live.Where(c => c.isTrigger)) {
 				foreach (Collider other in live.Where(c => !c.isTrigger && c.gameObject != trigger.gameObject && trigger.Overlaps(trigger.transform.position, trigger.half, c))) {
