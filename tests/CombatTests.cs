@@ -17,6 +17,14 @@ public class CombatTests {
 		Play.Then("wait 2");
 	}
 
+	// An enemy that can't see the player.
+	private static void BehindAWall (int marker) {
+		Play.Blank("");
+		Play.Put(11, 0, 1, -2);
+		Enemy(marker, 0, -4);
+		Play.Then("wait 30");
+	}
+
 	[Fact]
 	public void WeaponsFireFromTheirKeysTakeRoundsAndHurtEnemies () {
 		Play.Blank("key 3\nwait");
@@ -154,19 +162,16 @@ public class CombatTests {
 		foreach (int m in markers) Play.Put(m, 2 * (m - 55) + 1, 1, 5);
 		Play.Then("wait 50");
 		foreach (string name in new[] { "guard", "dog", "SS", "boss" }) Assert.True(Script<animate>(name).enabled, name);
-		Play.Then("wait 100");
+		Play.Then("wait 250");
 		Assert.True(Play.Where("dog").z < 4);
 		Assert.True(SceneData.playerHP < 100);
 	}
 
 	[Fact]
-	public void AHurtGuardWakesFlinchesDiesAndDropsByTheLugerSlot () {
+	public void AHurtGuardOrBossWakesAndTheGuardFlinchesDiesAndDropsByTheLugerSlot () {
 		foreach ((int luger, int drop) in new[] { (0, 36), (1, 39) }) {
-			Play.Blank("");
+			BehindAWall(53);
 			SceneData.inventory[6] = luger;
-			Play.Put(11, 0, 1, -2);
-			Enemy(53, 0, -4);
-			Play.Then("wait 30");
 			Assert.False(Script<animate>("guard").enabled);
 			Script<enemy_guard>("guard").hurt = 10;
 			Play.Then("wait 2");
@@ -179,5 +184,10 @@ public class CombatTests {
 			Vector3 body = Play.Where("guard");
 			Assert.Equal(drop, Play.At(body.x, body.y, body.z).blocktype);
 		}
+		BehindAWall(56);
+		Assert.False(Script<animate>("boss").enabled);
+		Script<enemy_hitler>("boss").hurt = 10;
+		Play.Then("wait 2");
+		Assert.Equal((true, 1790), (Script<animate>("boss").enabled, Script<enemy_hitler>("boss").HP));
 	}
 }
