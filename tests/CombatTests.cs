@@ -7,8 +7,9 @@ public class CombatTests {
 		return (T) Play.Find(name).GetComponent(typeof(T));
 	}
 
-	private static string Frame (string shown) {
-		return shown.Split('\n').First(l => l.Contains("frames ")).Split(' ').Last();
+	// The index of the texture of that field drawn in the shown frame.
+	private static string Drawn (string field, string shown) {
+		return shown.Split('\n').First(l => l.Contains(field + " ")).Split(' ').Last();
 	}
 
 	// A marker block that badblock turns into its enemy on the next frame.
@@ -29,7 +30,7 @@ public class CombatTests {
 	public void WeaponsFireFromTheirKeysTakeRoundsAndHurtEnemies () {
 		Play.Blank("key 3\nwait");
 		Assert.Equal(0, SceneData.currentitem);
-		Assert.Equal("1", Frame(Play.Then("wait 30\nclick 400 300\nshow")));
+		Assert.Equal("1", Drawn("frames", Play.Then("wait 30\nclick 400 300\nshow")));
 
 		SceneData.inventory[5] = 1;
 		Enemy(53, 0, 5);
@@ -72,11 +73,11 @@ public class CombatTests {
 	[Fact]
 	public void TheWeaponFrameFollowsItemAndCooldown () {
 		Play.Blank("wait 30");
-		Assert.Equal(new[] { "0", "1", "2", "3", "1", "0" }, new[] { "show", "click 400 300\nshow", "wait 10\nshow", "wait 10\nshow", "wait 10\nshow", "wait 30\nshow" }.Select(c => Frame(Play.Then(c))));
+		Assert.Equal(new[] { "0", "1", "2", "3", "1", "0" }, new[] { "show", "click 400 300\nshow", "wait 10\nshow", "wait 10\nshow", "wait 10\nshow", "wait 30\nshow" }.Select(c => Drawn("frames", Play.Then(c))));
 		SceneData.inventory[5] = 1;
-		Assert.Equal("10", Frame(Play.Then("key 3\nwait 60\nshow")));
+		Assert.Equal("10", Drawn("frames", Play.Then("key 3\nwait 60\nshow")));
 		SceneData.inventory[2] = 1;
-		Assert.Equal("20", Frame(Play.Then("key 6\nwait 60\nclick 400 300\nshow")));
+		Assert.Equal("20", Drawn("frames", Play.Then("key 6\nwait 60\nclick 400 300\nshow")));
 	}
 
 	[Fact]
@@ -148,7 +149,7 @@ public class CombatTests {
 		foreach ((int hp, int face) in new[] { (100, 0), (60, 9), (14, 18), (13, 21) }) {
 			SceneData.playerHP = hp;
 			string shown = Play.Then("wait\nshow");
-			Assert.InRange(int.Parse(shown.Split('\n').First(l => l.Contains("faces")).Split(' ').Last()), face, face == 21 ? 21 : face + 2);
+			Assert.InRange(int.Parse(Drawn("faces", shown)), face, face == 21 ? 21 : face + 2);
 		}
 		SceneData.playerHP = 100;
 		Play.Then("key Q\nwait");
