@@ -169,7 +169,7 @@ public class CombatTests {
 	}
 
 	[Fact]
-	public void AHurtGuardOrBossWakesAndTheGuardFlinchesDiesAndDropsByTheLugerSlot () {
+	public void AHurtEnemyWakesAndTheGuardFlinchesDiesAndDropsByTheLugerSlot () {
 		foreach ((int luger, int drop) in new[] { (0, 36), (1, 39) }) {
 			BehindAWall(53);
 			SceneData.inventory[6] = luger;
@@ -185,10 +185,13 @@ public class CombatTests {
 			Vector3 body = Play.Where("guard");
 			Assert.Equal(drop, Play.At(body.x, body.y, body.z).blocktype);
 		}
-		BehindAWall(56);
-		Assert.False(Script<animate>("boss").enabled);
-		Script<enemy_hitler>("boss").hurt = 10;
-		Play.Then("wait 2");
-		Assert.Equal((true, 1790), (Script<animate>("boss").enabled, Script<enemy_hitler>("boss").HP));
+		foreach ((int marker, string name, System.Type type, int full) in new[] { (54, "dog", typeof(enemy_dog), 70), (55, "SS", typeof(enemy_SS), 150), (56, "boss", typeof(enemy_hitler), 1800) }) {
+			BehindAWall(marker);
+			Assert.False(Script<animate>(name).enabled, name);
+			dynamic enemy = Play.Find(name).GetComponent(type);
+			enemy.hurt = 10;
+			Play.Then("wait 2");
+			Assert.Equal((true, full - 10), (Script<animate>(name).enabled, (int) enemy.HP));
+		}
 	}
 }
